@@ -9,6 +9,7 @@ namespace WindowsFormsApplication1
         public mainForm()
         {
             InitializeComponent();
+            onResize(this, EventArgs.Empty);
         }
 
         private void onResize(object sender, EventArgs e)

@@ -62,9 +62,6 @@ namespace WindowsFormsApplication1
         private void onBinaryClick(object sender, EventArgs e)
         {
             string utf8Str = tbUTF8.Text;
-            // The same cleanup runs on the text, so spaces, tabs and line breaks inside it never
-            // reach the byte list.
-            utf8Str = transBinary(utf8Str);
             byte[] utf8 = Encoding.GetEncoding("utf-8").GetBytes(utf8Str);
             int len = utf8.Length;
             string str = "";

@@ -40,7 +40,14 @@ namespace WindowsFormsApplication1
             int binaryCount = binarys.Length;
             byte[] bytes = new byte[binaryCount];
             for (int i = 0; i < binaryCount; i++ )
-            { bytes[i] =byte.Parse(binarys[i]); }
+            {
+                // A value outside 0-255 or not a number is reported, and nothing is decoded.
+                if (!byte.TryParse(binarys[i], out bytes[i]))
+                {
+                    MessageBox.Show("“" + binarys[i] + "”不是 0 到 255 之间的十进制字节。", this.Text);
+                    return;
+                }
+            }
             // Byte runs that are not valid UTF-8 still decode, to replacement characters, rather
             // than failing.
             char[] utf8 = Encoding.UTF8.GetChars(bytes);

@@ -46,6 +46,20 @@ namespace WindowsFormsApplication1
                 Assert.Equal("中A", toText(form, " 228,184,173,,65 ,"));
                 Assert.Equal("228,184,173,,65", find(form, "tbBinary").Text);
                 Assert.Equal("\uFFFDA", toText(form, "255,65"));
+                // 计时器关闭报告错误的消息框，下方窗格保持不变。
+                int reports = 0;
+                Timer close = new Timer { Interval = 200 };
+                close.Tick += delegate
+                {
+                    for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                    {
+                        if (Application.OpenForms[i] != form) { Application.OpenForms[i].Close(); reports++; }
+                    }
+                };
+                close.Start();
+                Assert.Equal("\uFFFDA", toText(form, "65,256"));
+                close.Stop();
+                Assert.Equal(1, reports);
                 Assert.Equal("", toText(form, " , "));
             }
         }
